@@ -38,6 +38,7 @@ namespace RalveVik
             double CurrentVersion = UpdateDate.GetVersion(System.Windows.Forms.Application.StartupPath);
             string VersionDate = GetData("http://updates.example/RalveVik/update/AutoUpdater.xml", Encoding.UTF8);
             string path = System.Windows.Forms.Application.StartupPath + "\\cookies\\AutoUpdater.xml";
+            Directory.CreateDirectory(System.Windows.Forms.Application.StartupPath + "\\cookies");
             FileStream fs=new FileStream(path,FileMode.Create);
             StreamWriter sw = new StreamWriter(fs,Encoding.UTF8);
             sw.WriteLine(VersionDate);
@@ -63,6 +64,12 @@ namespace RalveVik
             timer = new System.Windows.Threading.DispatcherTimer();
             timer.Interval = TimeSpan.FromMilliseconds(100);
             timer.Tick += new EventHandler(timer_tick);
+            notify = new System.Windows.Forms.NotifyIcon();
+            notify.Icon = System.Drawing.SystemIcons.Application;
+            notify.Text = "RalveVik";
+            notify.Visible = true;
+            notify.MouseClick += new System.Windows.Forms.MouseEventHandler(ShowBody);
+            notify.ContextMenu = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] { new System.Windows.Forms.MenuItem("退出", new EventHandler(Exit_Click)) });
         }
         
 
@@ -131,7 +138,8 @@ namespace RalveVik
             }
             catch
             {
-                Genre.Text = "网络超时，请重新连接。";
+                Dispatcher.Invoke(new Action(() => Genre.Text = "网络超时，请重新连接。"));
+                return "";
             }
             Stream responseStream=response.GetResponseStream();
             StreamReader streamReader=new StreamReader(responseStream,encoder);
@@ -152,6 +160,7 @@ namespace RalveVik
                 MusicPlay(lst[count].url);
                 BitmapImage logo = new BitmapImage(new System.Uri(lst[count].picture));
                 AlbumPic.ImageSource = logo;
+                progress.Maximum = double.Parse(lst[count].length);
                 count++;
             }
             else if (Title.Text != "豆瓣FM")
@@ -582,6 +591,7 @@ namespace RalveVik
             double CurrentVersion = UpdateDate.GetVersion(System.Windows.Forms.Application.StartupPath);
             string VersionDate = GetData("http://updates.example/RalveVik/update/AutoUpdater.xml", Encoding.UTF8);
             string path = System.Windows.Forms.Application.StartupPath + "\\cookies\\AutoUpdater.xml";
+            Directory.CreateDirectory(System.Windows.Forms.Application.StartupPath + "\\cookies");
             FileStream fs = new FileStream(path, FileMode.Create);
             StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
             sw.WriteLine(VersionDate);

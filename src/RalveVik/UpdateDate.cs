@@ -1,13 +1,14 @@
 using System;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 namespace RalveVik
 {
     static class UpdateDate
     {
         /// <summary>
-        /// Returns 0.0 when AutoUpdater.xml is missing or has no Version element; otherwise the Num
-        /// attribute of the first Version element.
+        /// Returns 0.0 when AutoUpdater.xml is missing, unreadable or has no Version element; otherwise
+        /// the Num attribute of the first Version element, read with the invariant culture.
         /// </summary>
         public static double GetVersion(string Dir)
         {
@@ -23,15 +24,20 @@ namespace RalveVik
                 XmlTextReader xmlData = new XmlTextReader(xmlFile);
                 // Null resolver stops the reader from fetching external entities or DTDs.
                 xmlData.XmlResolver = null;
-                while (xmlData.Read())
+                try
                 {
-                    if (xmlData.Name == "Version")
+                    while (xmlData.Read())
                     {
-                        // Parsed with the current culture, so a comma-decimal locale reads "1.5"
-                        // differently.
-                        a = Convert.ToDouble(xmlData.GetAttribute("Num"));
-                        break;
+                        if (xmlData.Name == "Version")
+                        {
+                            a = Convert.ToDouble(xmlData.GetAttribute("Num"), CultureInfo.InvariantCulture);
+                            break;
+                        }
                     }
+                }
+                catch
+                {
+                    a = 0.0;
                 }
                 xmlData.Close();
                 xmlFile.Close();
