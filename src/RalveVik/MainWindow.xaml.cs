@@ -50,13 +50,15 @@ namespace RalveVik
                 if (CurrentVersion < UpdateVersion)
                 {
                     System.Diagnostics.Process.Start(System.Windows.Forms.Application.StartupPath + "\\Update.exe");
-                    base.Close();
+                    Dispatcher.BeginInvoke(new Action(base.Close));
+                    return;
                 }
             }
             bg.WorkerReportsProgress = true;
             bg.WorkerSupportsCancellation = true;
             bg.DoWork += new DoWorkEventHandler(Start);
             bg.ProgressChanged += new ProgressChangedEventHandler(this.ProgressChanged);
+            bg.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Completed);
             bg.RunWorkerAsync();
             Player.MediaEnded += new RoutedEventHandler(Next);
             Player.BufferingStarted += new RoutedEventHandler(BufferStart);
@@ -127,7 +129,8 @@ namespace RalveVik
         //从指定的URl加载数据，指定的编码格式//
         public string GetData(string url,Encoding encoder)
         {
-            request = WebRequest.Create(url) as HttpWebRequest;
+            HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;
+            HttpWebResponse response;
             request.Accept = "image/jpeg, application/x-ms-application, image/gif, application/xaml+xml, image/pjpeg, application/x-ms-xbap, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, */*";
             request.CookieContainer = cookiecontainer;
             request.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 6.1; Trident/5.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; .NET4.0C; .NET4.0E)";
@@ -152,6 +155,8 @@ namespace RalveVik
         //播放完毕以后连续播放下一首//
         private void Next(object sender, RoutedEventArgs e)
         {
+            if (bg.IsBusy)
+                return;
             if (count < total)
             {
                 Title.Text = lst[count].title;
@@ -179,6 +184,11 @@ namespace RalveVik
             lst.RemoveRange(0, lst.Count);
             BackgroundWorker worker=sender as BackgroundWorker;
             string json = this.GetData(channelurl, Encoding.UTF8);
+            if (worker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
+            }
             string singerpattern = "\"picture\":([^}])+";
             Regex singerRegex = new Regex(singerpattern);
             MatchCollection singers = singerRegex.Matches(json);
@@ -195,6 +205,13 @@ namespace RalveVik
             }
             total = lst.Count;
             worker.ReportProgress(total);
+        }
+
+        //切换频道时取消的加载，按新频道重新开始//
+        private void Completed(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Cancelled)
+                bg.RunWorkerAsync();
         }
 
         //显示正在播放音乐的信息方法//
@@ -254,6 +271,8 @@ namespace RalveVik
         //下载按钮的实现//
         private void Download_Click_1(object sender, RoutedEventArgs e)
         {
+            if (count == 0)
+                return;
             Microsoft.Win32.SaveFileDialog save = new Microsoft.Win32.SaveFileDialog();
             save.Title = "RalveVik 下载";
             save.Filter = "MP3 Files|*.mp3";
@@ -317,7 +336,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=1";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_2(object sender, RoutedEventArgs e)
@@ -329,7 +349,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=2";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_3(object sender, RoutedEventArgs e)
@@ -341,7 +362,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=4";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_4(object sender, RoutedEventArgs e)
@@ -353,7 +375,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=9";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_5(object sender, RoutedEventArgs e)
@@ -365,7 +388,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=61";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_6(object sender, RoutedEventArgs e)
@@ -377,7 +401,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=6";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_7(object sender, RoutedEventArgs e)
@@ -389,7 +414,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=32";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_8(object sender, RoutedEventArgs e)
@@ -401,7 +427,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=5";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_9(object sender, RoutedEventArgs e)
@@ -413,7 +440,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=8";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_10(object sender, RoutedEventArgs e)
@@ -425,7 +453,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=27";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_11(object sender, RoutedEventArgs e)
@@ -437,7 +466,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=16";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_12(object sender, RoutedEventArgs e)
@@ -449,7 +479,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=20";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_13(object sender, RoutedEventArgs e)
@@ -461,7 +492,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=17";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_14(object sender, RoutedEventArgs e)
@@ -473,7 +505,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=18";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_15(object sender, RoutedEventArgs e)
@@ -485,7 +518,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=13";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_16(object sender, RoutedEventArgs e)
@@ -497,7 +531,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=10";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_17(object sender, RoutedEventArgs e)
@@ -509,7 +544,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=22";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_18(object sender, RoutedEventArgs e)
@@ -521,7 +557,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=3";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_19(object sender, RoutedEventArgs e)
@@ -533,7 +570,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=28";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_20(object sender, RoutedEventArgs e)
@@ -545,7 +583,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=7";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_21(object sender, RoutedEventArgs e)
@@ -557,7 +596,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=15";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_22(object sender, RoutedEventArgs e)
@@ -569,7 +609,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=26";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         private void Button_Click_23(object sender, RoutedEventArgs e)
@@ -581,7 +622,8 @@ namespace RalveVik
             bg.DoWork -= new DoWorkEventHandler(Start);
             channelurl = "http://douban.fm/j/mine/playlist?type=n&channel=14";
             bg.DoWork += new DoWorkEventHandler(Start);
-            bg.RunWorkerAsync();
+            if (!bg.IsBusy)
+                bg.RunWorkerAsync();
         }
 
         
