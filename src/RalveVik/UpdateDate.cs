@@ -12,15 +12,15 @@ namespace RalveVik
         /// </summary>
         public static double GetVersion(string Dir)
         {
-            double a=0.0;
-            string aa = Dir + @"\AutoUpdater.xml";
-            if (!File.Exists(aa))
+            double version=0.0;
+            string file = Dir + @"\AutoUpdater.xml";
+            if (!File.Exists(file))
             {
-                return a;
+                return version;
             }
             else
             {
-                FileStream xmlFile = new FileStream(aa, System.IO.FileMode.Open);
+                FileStream xmlFile = new FileStream(file, System.IO.FileMode.Open);
                 XmlTextReader xmlData = new XmlTextReader(xmlFile);
                 // Null resolver stops the reader from fetching external entities or DTDs.
                 xmlData.XmlResolver = null;
@@ -30,18 +30,18 @@ namespace RalveVik
                     {
                         if (xmlData.Name == "Version")
                         {
-                            a = Convert.ToDouble(xmlData.GetAttribute("Num"), CultureInfo.InvariantCulture);
+                            version = Convert.ToDouble(xmlData.GetAttribute("Num"), CultureInfo.InvariantCulture);
                             break;
                         }
                     }
                 }
                 catch
                 {
-                    a = 0.0;
+                    version = 0.0;
                 }
                 xmlData.Close();
                 xmlFile.Close();
-                return a;
+                return version;
             }
         }
     }
