@@ -189,10 +189,10 @@ namespace RalveVik
                 e.Cancel = true;
                 return;
             }
-            string singerpattern = "\"picture\":([^}])+";
-            Regex singerRegex = new Regex(singerpattern);
-            MatchCollection singers = singerRegex.Matches(json);
-            foreach (Match s in singers)
+            string songpattern = "\"picture\":([^}])+";
+            Regex songRegex = new Regex(songpattern);
+            MatchCollection songs = songRegex.Matches(json);
+            foreach (Match s in songs)
             {
                 Song song = new Song();
                 song.title = new Regex("(?<=\"title\":\")[^\"]+").Match(s.Value).Value;
