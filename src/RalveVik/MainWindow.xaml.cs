@@ -26,8 +26,6 @@ namespace RalveVik
     /// </summary>
     public partial class MainWindow : Window
     {
-        private HttpWebRequest request;
-        private HttpWebResponse response;
         private CookieContainer cookiecontainer;
         private System.Windows.Threading.DispatcherTimer timer;
         private System.Windows.Forms.NotifyIcon notify;
